@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RollControl : MonoBehaviour {
+
+	protected virtual void OnCollisionEnter2D(Collision2D collision) {
+		if (collision.gameObject.tag == "switch") {
+			// An already open switch returns false, so the hit effect shows only on the hit that
+			// opens it.
+			if(collision.gameObject.GetComponent<switchControl>().OpenTheDoor ()){
+				ContactPoint2D contact = collision.contacts[0];
+				Singleton<PSManager>.Instance.showHitPS(contact.point);
+			}
+			
+			//撞击开关
+		}
+	}
+}
