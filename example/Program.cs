@@ -53,9 +53,11 @@ public static class Host {
 		GameManager game = Find<GameManager>();
 		int k = (int)n;
 		switch (verb) {
-		case "play": return Click("PlayButton") && Frames(1, null);
-		case "more": return Click("MoreGamesButton") && Frames(1, null);
-		case "exit": return Click("ExitButton") || true;
+		case "play": return Click("PlayButton") && Frames(1);
+		case "more": return Click("MoreGamesButton") && Frames(1);
+		case "exit":
+			Click("ExitButton");
+			return true;
 		case "level":
 			LVIcon icons = Find<LVIcon>();
 			if (icons == null || k < 1 || k > Scenes.LevelCount) {
@@ -122,7 +124,7 @@ public static class Host {
 		default:
 			return false;
 		}
-		return Frames(1, null);
+		return Frames(1);
 	}
 
 	// Prints what changed since the last print: each object's look and place, the banner, the scene, the
@@ -226,7 +228,7 @@ public static class Host {
 		return true;
 	}
 
-	static bool Frames (int count, Action afterFrame) {
+	static bool Frames (int count, Action afterFrame = null) {
 		for (int i = 0; i < count; i++) {
 			PlayerLoop.RunFrame(Frame);
 			afterFrame?.Invoke();
