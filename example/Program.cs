@@ -236,7 +236,7 @@ public static class Host {
 		return true;
 	}
 
-	static T Find<T> () where T : UnityEngine.Object {
+	public static T Find<T> () where T : UnityEngine.Object {
 		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 	}
 }

@@ -22,7 +22,7 @@ static class Play {
 	}
 
 	public static T Find<T> () where T : Object {
-		return (T)Object.FindObjectOfType(typeof(T));
+		return Host.Find<T>();
 	}
 
 	// Changes the game scene as the Inspector would, before the scene's first frame.
