@@ -141,8 +141,8 @@ public class GameManager : Singleton<GameManager> {
 			
 			
 			// The second star needs at least two-thirds of the books left, rounded down. For
-			// example, BookAll 10 gives (int)6.6 = 6.
-			int MinBook = (int)(BookAll*2*0.33f);
+			// example, BookAll 10 gives 20/3 = 6.
+			int MinBook = BookAll*2/3;
 			if(currentItemNumbers [0] >= MinBook){
 				
 				GetStarNumber ++; 

@@ -26,9 +26,9 @@ public class SwitchMovePlat : MonoBehaviour {
 		// Always starts still, whatever CouldMove is in the Inspector.
 		CouldMove = false;
 		if (movePoints.Length > 0) {
-			// The first target is movePoints[1], so at least two points are needed.
-			nextPoint = movePoints[1] ;
-			nextNumber = 1;
+			// The first target is movePoints[1], or the only point when there is one.
+			nextNumber = movePoints.Length > 1 ? 1 : 0;
+			nextPoint = movePoints[nextNumber] ;
 		}
 	}
 	

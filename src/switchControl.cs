@@ -56,7 +56,7 @@ public class switchControl : MonoBehaviour {
 			
 		switchObject.localRotation = Quaternion.Euler (0, 0, closeAngel);
 		
-		if (doors != null) {
+		if (doors.Length != 0) {
 			foreach (doorControl item in doors ) {
 				item.isClosing = true;
 			}	

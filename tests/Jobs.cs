@@ -144,6 +144,11 @@ public class Jobs {
 		Assert.Equal(new[] { 90f, -90f }, plat.boards.Select(b => b.localRotation.eulerAngles.z));
 		Assert.Equal(DoorStatus.open, plat.borkenDoorStatus);
 		Assert.True(plat.PlatBody.position.x > 1f);
+		// With no doors on the switch, closing it shuts the platform's boards.
+		Play.Find<switchControl>().CloseTheDoor();
+		Play.More("wait 0.1");
+		Assert.Equal(new[] { 0f, 0f }, plat.boards.Select(b => b.localRotation.eulerAngles.z));
+		Assert.Equal(DoorStatus.close, plat.borkenDoorStatus);
 	}
 
 	[Fact]
