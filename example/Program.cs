@@ -79,8 +79,8 @@ public static class Host {
 				return false;
 			}
 			if (game.UseWeapon()) {
-				Singleton<HeroControl>.Instance.PlayThrowAni();
-				Singleton<SoundManager>.Instance.PlayThrowSound();
+				HeroControl.Instance.PlayThrowAni();
+				SoundManager.Instance.PlayThrowSound();
 			}
 			break;
 		case "hit enemy":

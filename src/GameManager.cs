@@ -117,7 +117,7 @@ public class GameManager : Singleton<GameManager> {
 		// isGameStart makes the end run only once, so whichever of win or lose comes first decides
 		// the outcome.
 		if (isGameStart) {
-			Singleton<SoundManager>.Instance.PlayWinSound();
+			SoundManager.Instance.PlayWinSound();
 
 			LoseObejct.SetActive(false);
 			
@@ -213,7 +213,7 @@ public class GameManager : Singleton<GameManager> {
 	
 	void showCS(){
 		cs.setShake();
-		Singleton<SoundManager>.Instance.PlayGetHeartSound();	
+		SoundManager.Instance.PlayGetHeartSound();	
 		CancelInvoke("showCS");
 	}
 	
@@ -266,7 +266,7 @@ public class GameManager : Singleton<GameManager> {
 			GoogleADMob.GetBanner().Show();
 			
 			LoseObejct.SetActive(true);
-			Singleton<SoundManager>.Instance.PlayLoseSound();
+			SoundManager.Instance.PlayLoseSound();
 			isWin = false;
 			Invoke ("showButtonsNoNext",1f);
 		}

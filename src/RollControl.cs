@@ -8,7 +8,7 @@ public class RollControl : MonoBehaviour {
 			// opens it.
 			if(collision.gameObject.GetComponent<switchControl>().OpenTheDoor ()){
 				ContactPoint2D contact = collision.contacts[0];
-				Singleton<PSManager>.Instance.showHitPS(contact.point);
+				PSManager.Instance.showHitPS(contact.point);
 			}
 			
 			//撞击开关

@@ -25,7 +25,7 @@ public class enemyControl : MonoBehaviour {
 			bookItem.SetActive(true);
 			
 			isHappy = true;
-			Singleton<GameManager>.Instance.addKilledEnemy();
+			GameManager.Instance.addKilledEnemy();
 			return true;
 		}else{
 			return false;

@@ -236,13 +236,13 @@ public class Jobs {
 	public void SingletonFindsAddsAndRenewsItsInstance () {
 		Play.Lines("play", "level 1");
 		GameManager game = Play.Find<GameManager>();
-		Assert.Same(game, Singleton<GameManager>.Instance);
+		Assert.Same(game, GameManager.Instance);
 		Play.Lines();
 		Assert.True(game == null);
 		GameObject holder = new GameObject("PSManager");
-		Assert.Same(holder, Singleton<PSManager>.Instance.gameObject);
-		Assert.Equal("HeroControl", Singleton<HeroControl>.Instance.gameObject.name);
+		Assert.Same(holder, PSManager.Instance.gameObject);
+		Assert.Equal("HeroControl", HeroControl.Instance.gameObject.name);
 		Play.Lines("play", "level 1");
-		Assert.Same(Play.Find<GameManager>(), Singleton<GameManager>.Instance);
+		Assert.Same(Play.Find<GameManager>(), GameManager.Instance);
 	}
 }
