@@ -23,8 +23,8 @@ public class GameManager : Singleton<GameManager> {
 	int LevelEnemyNumber;
 	int KilledEnemyNumber;
 	
-	int GePadding;
-	int ShiPadding;
+	int GeDigit;
+	int ShiDigit;
 
 	public starAni[] starEffects;
 	public TweenScale[] MenuButtonEffects;
@@ -37,7 +37,7 @@ public class GameManager : Singleton<GameManager> {
 	public bool isWin;
 	
 	int BookAll;
-	float timeTime;
+	float playTime;
 	
 	public GameObject LoseObejct;
 	//google get
@@ -46,7 +46,7 @@ public class GameManager : Singleton<GameManager> {
 	public bool isGameStart= true;
 	
 	void Awake(){
-		timeTime = 0f;
+		playTime = 0f;
 		itemNumbers = new int[2];
 		// MadLevel.arguments must parse as an int level ID that lvDB knows, or int.Parse throws.
 		// Slot 0 holds books and slot 1 holds stones.
@@ -73,14 +73,14 @@ public class GameManager : Singleton<GameManager> {
 		
 		// Each count is drawn as two digit sprites named by the digit, so 12 gives tens 1 and ones
 		// 2. A count of 100 or more would need a tens sprite above 9.
-		ShiPadding = currentItemNumbers[currentWeapon]/10;
-		GePadding = currentItemNumbers[currentWeapon]%10;
+		ShiDigit = currentItemNumbers[currentWeapon]/10;
+		GeDigit = currentItemNumbers[currentWeapon]%10;
 		
-		ItemNubmerRemind.spriteName = ShiPadding.ToString();
-		ItemNubmerRemindGe.spriteName = GePadding.ToString();
+		ItemNubmerRemind.spriteName = ShiDigit.ToString();
+		ItemNubmerRemindGe.spriteName = GeDigit.ToString();
 		
-		ItemNumberAll.spriteName = ShiPadding.ToString();
-		ItemNumberAllGe.spriteName = GePadding.ToString();
+		ItemNumberAll.spriteName = ShiDigit.ToString();
+		ItemNumberAllGe.spriteName = GeDigit.ToString();
 		
 		// Only objects tagged Enemy at Start are counted toward the win.
 		LevelEnemyNumber = GameObject.FindGameObjectsWithTag("Enemy").Length;
@@ -90,7 +90,7 @@ public class GameManager : Singleton<GameManager> {
 	}
 	
 	void Update(){
-		timeTime += Time.deltaTime;
+		playTime += Time.deltaTime;
 	}
 	
 	/// <summary>
@@ -99,17 +99,17 @@ public class GameManager : Singleton<GameManager> {
 	public void ChangeItemBullet(int bulletID){
 		currentWeapon = bulletID;
 		
-		ShiPadding = currentItemNumbers[bulletID]/10;
-		GePadding = currentItemNumbers[bulletID]%10;
+		ShiDigit = currentItemNumbers[bulletID]/10;
+		GeDigit = currentItemNumbers[bulletID]%10;
 		
-		ItemNubmerRemind.spriteName = ShiPadding.ToString();
-		ItemNubmerRemindGe.spriteName = GePadding.ToString();
+		ItemNubmerRemind.spriteName = ShiDigit.ToString();
+		ItemNubmerRemindGe.spriteName = GeDigit.ToString();
 		
-		ShiPadding = itemNumbers[bulletID]/10;
-		GePadding = itemNumbers[bulletID]%10;
+		ShiDigit = itemNumbers[bulletID]/10;
+		GeDigit = itemNumbers[bulletID]%10;
 		
-		ItemNumberAll.spriteName = ShiPadding.ToString();
-		ItemNumberAllGe.spriteName = GePadding.ToString();
+		ItemNumberAll.spriteName = ShiDigit.ToString();
+		ItemNumberAllGe.spriteName = GeDigit.ToString();
 		
 	}
 	
@@ -150,7 +150,7 @@ public class GameManager : Singleton<GameManager> {
 			
 			// The timer started in Awake and is still running, so this time includes the 0.6 s
 			// delay before this method ran.
-			if(timeTime <= 49f){
+			if(playTime <= 49f){
 				GetStarNumber ++;
 			}
 			SaveLevel();
@@ -280,17 +280,17 @@ public class GameManager : Singleton<GameManager> {
 		
 		currentItemNumbers[currentWeapon] -=1;
 		
-		ShiPadding = currentItemNumbers[currentWeapon]/10;
-		GePadding = currentItemNumbers[currentWeapon]%10;
+		ShiDigit = currentItemNumbers[currentWeapon]/10;
+		GeDigit = currentItemNumbers[currentWeapon]%10;
 		
-		ItemNubmerRemind.spriteName = ShiPadding.ToString();
-		ItemNubmerRemindGe.spriteName = GePadding.ToString();
+		ItemNubmerRemind.spriteName = ShiDigit.ToString();
+		ItemNubmerRemindGe.spriteName = GeDigit.ToString();
 		
-		ShiPadding = itemNumbers[currentWeapon]/10;
-		GePadding = itemNumbers[currentWeapon]%10;
+		ShiDigit = itemNumbers[currentWeapon]/10;
+		GeDigit = itemNumbers[currentWeapon]%10;
 		
-		ItemNumberAll.spriteName = ShiPadding.ToString();
-		ItemNumberAllGe.spriteName = GePadding.ToString();
+		ItemNumberAll.spriteName = ShiDigit.ToString();
+		ItemNumberAllGe.spriteName = GeDigit.ToString();
 		
 		// A loss is scheduled 3 s after the last book, so a throw still in flight can still win.
 		// If it does, isGameStart makes PlayGameOver do nothing.

@@ -9,8 +9,8 @@ public class LevelManager : Singleton<LevelManager> {
 	public UISprite levelGe;
 	public UISprite levelShi;
 	
-	int gePadding;
-	int shiPadding;
+	int geDigit;
+	int shiDigit;
 	
 	public UISprite finalGe;
 	public UISprite finalShi;
@@ -25,14 +25,14 @@ public class LevelManager : Singleton<LevelManager> {
 			GlobeBoard.loadSceneNumber = int.Parse(MadLevelManager.MadLevel.arguments);
 		}
 		
-		shiPadding = GlobeBoard.loadSceneNumber/10;
-		gePadding = GlobeBoard.loadSceneNumber%10;
+		shiDigit = GlobeBoard.loadSceneNumber/10;
+		geDigit = GlobeBoard.loadSceneNumber%10;
 		
-		levelShi.spriteName = shiPadding.ToString();
-		levelGe.spriteName = gePadding.ToString();
+		levelShi.spriteName = shiDigit.ToString();
+		levelGe.spriteName = geDigit.ToString();
 		
-		finalShi.spriteName = shiPadding.ToString();
-		finalGe.spriteName = gePadding.ToString();
+		finalShi.spriteName = shiDigit.ToString();
+		finalGe.spriteName = geDigit.ToString();
 		
 		for (int i = 0; i < levels.Length; i++) {
 			levels[i].SetActive(false);

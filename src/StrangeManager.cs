@@ -10,7 +10,7 @@ public class StrangeManager : Singleton<StrangeManager> {
 	public float moveSpeed;
 	
 	float beginTime;
-	float beginPadding;
+	float waitedTime;
 
 	bool isBegin;
 	
@@ -35,10 +35,10 @@ public class StrangeManager : Singleton<StrangeManager> {
 		void Update () {
 			if (showStrange) {
 				if(!isBegin){
-					beginPadding +=Time.deltaTime;
+					waitedTime +=Time.deltaTime;
 					
-					if(beginPadding >beginTime){
-						beginPadding = 0f;
+					if(waitedTime >beginTime){
+						waitedTime = 0f;
 						isBegin = true;
 					}
 				}

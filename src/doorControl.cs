@@ -16,7 +16,7 @@ public class doorControl : MonoBehaviour {
 	bool isOpened;
 	
 	public float openTime;
-	float timePadding;
+	float openedTime;
 	
 	Vector3 org_scale;
 	
@@ -62,10 +62,10 @@ public class doorControl : MonoBehaviour {
 		if (isOpened) {
 			// The timer runs only once the door is fully open, and only for TimeDoor.
 			if (door_Type == DoorType.TimeDoor) {
-				timePadding += Time.deltaTime;
+				openedTime += Time.deltaTime;
 				
-				if (timePadding>= openTime) {
-					timePadding = 0f;
+				if (openedTime>= openTime) {
+					openedTime = 0f;
 					isClosing = true;
 				}
 			}

@@ -10,7 +10,7 @@ public class starAni : MonoBehaviour {
 	bool isPlayAni;
 	UISprite star;
 	
-	float movepadding;
+	float fillProgress;
 	
 	public float moveSpeed;
 	public StarEffectType starType;
@@ -33,8 +33,8 @@ public class starAni : MonoBehaviour {
 			switch(starType){
 			case StarEffectType.FillType:
 				// Fill rises by moveSpeed × 0.1 per second, so moveSpeed 10 fills in 1 s.
-				movepadding +=Time.deltaTime*moveSpeed*0.1f;
-				star.fillAmount = movepadding;
+				fillProgress +=Time.deltaTime*moveSpeed*0.1f;
+				star.fillAmount = fillProgress;
 				
 				if(star.fillAmount >= 1f){
 					isPlayAni = false;
