@@ -11,6 +11,6 @@ public void buttonPress(){
 }
 
 public void buttonRelease(){
-	transform.localScale = new Vector3(1f,1f,1f);
+	transform.localScale = Vector3.one;
 }
 }

@@ -27,7 +27,7 @@ public class PointMove : MonoBehaviour {
 				isMoveDown = false;
 			}
 		}else{
-			_trs.position += (new Vector3(0,1,0)*moveSpeed*Time.deltaTime);
+			_trs.position += (Vector3.up*moveSpeed*Time.deltaTime);
 			
 			if (_trs.localPosition.y>=-0.85f) {
 				isMoveDown = true;

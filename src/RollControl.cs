@@ -7,8 +7,7 @@ public class RollControl : MonoBehaviour {
 			// An already open switch returns false, so the hit effect shows only on the hit that
 			// opens it.
 			if(collision.gameObject.GetComponent<switchControl>().OpenTheDoor ()){
-				ContactPoint2D contact = collision.contacts[0];
-				PSManager.Instance.showHitPS(contact.point);
+				PSManager.Instance.showHitPS(collision.contacts[0].point);
 			}
 			
 			//撞击开关

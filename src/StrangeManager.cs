@@ -46,7 +46,7 @@ public class StrangeManager : Singleton<StrangeManager> {
 				
 			}
 			if (showStrange && isBegin) {
-			strange.transform.position += (new Vector3(-1,0,0) * moveSpeed * Time.deltaTime);
+			strange.transform.position += (Vector3.left * moveSpeed * Time.deltaTime);
 			
 			// Past x -13 it jumps 30 to 39 units right, since the integer max is exclusive, and
 			// walks in again forever.

@@ -53,7 +53,7 @@ public class doorControl : MonoBehaviour {
 				// Closes at 1.5 times the opening speed.
 				transform.localScale = Vector3.Lerp(transform.localScale, org_scale, Time.deltaTime*speed*1.5f);
 			}else{
-				transform.localScale = new Vector3(1,1,1);
+				transform.localScale = Vector3.one;
 				isClosing = false;
 				door_status = DoorStatus.close;
 			}

@@ -57,7 +57,7 @@ public class starAni : MonoBehaviour {
 			// from the editor.
 			Sequence mSequence = DOTween.Sequence ();
 			mSequence.Append (mTransform.DOLocalMoveY (0f, 0.65f));
-			mSequence.Join (mTransform.DOScale (new Vector3(1f,1f,1f), 0.64f));
+			mSequence.Join (mTransform.DOScale (Vector3.one, 0.64f));
 			mSequence.SetEase (starEffect);
 		}
 	}
